@@ -8,8 +8,8 @@ namespace ImporterInstaller
     public partial class App : Application
     {
         /// <summary>
-        /// The window is shown only when its data loaded; otherwise it is closed without being
-        /// shown.
+        /// The window is shown only when its data loaded and it is not a silent run, which has
+        /// already written its output; otherwise it is closed without being shown.
         /// </summary>
         private void ApplicationStartup(object sender, StartupEventArgs e)
         {

@@ -283,7 +283,7 @@ namespace ImporterInstaller
             }
             else
             {
-                m_lastError = string.Format("Error: missing name attribute.");
+                m_lastError = string.Format("Error: missing id attribute.");
                 if (m_verbose)
                 {
                     MessageBox.Show(m_lastError);

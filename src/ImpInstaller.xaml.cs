@@ -134,6 +134,8 @@ namespace ImporterInstaller
                     return;
                 }
                 InstallImporterWithoutUI();
+                // The output is written and the window is closed, so it must never be shown.
+                IsDataReady = false;
                 Close();
             }
         }
