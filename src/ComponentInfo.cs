@@ -1,6 +1,7 @@
 namespace ImporterInstaller
 {
     using System;
+    using System.Globalization;
     using System.Linq;
     using System.Windows;
     using System.Xml.Linq;
@@ -255,9 +256,9 @@ namespace ImporterInstaller
                 return false;
             }
 
-            // float.TryParse uses the current culture. "12.5" parses to 12.5, while text such as
-            // "abc" fails here.
-            if (!float.TryParse(buildAsString, out m_build))
+            // The build is read with the invariant culture, so "12.5" parses to 12.5 on every
+            // machine, while text such as "abc" fails here.
+            if (!float.TryParse(buildAsString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_build))
             {
                 m_lastError = string.Format("Error: incorrect build format");
                 if (m_verbose)

@@ -153,6 +153,11 @@ namespace ImporterInstaller
             {
                 // Options are matched case-insensitively because the token is lowercased here.
                 string inOption = arguments[index].ToLower();
+                // An option given as the last token has no value and is ignored.
+                if (inOption != "-v" && index == arguments.Length - 1)
+                {
+                    break;
+                }
                 if (inOption == "-v")
                 {
                     m_verbose = true;
@@ -251,7 +256,7 @@ namespace ImporterInstaller
                 else if (inOption.Equals("-importerinstallstatus"))
                 {
                     index++;
-                    select = arguments[index];
+                    select = arguments[index].ToLower();
                     index++;
                 }
                 else
@@ -277,7 +282,7 @@ namespace ImporterInstaller
                     break;
             }
             // The -select value may be "default", "all" or a path to a selection file. A path that
-            // does not exist quietly falls back to the default set.
+            // does not exist, or a file that cannot be read, falls back to the default set.
             switch (select)
             {
                 case "default":
@@ -294,7 +299,10 @@ namespace ImporterInstaller
                         // This runs while component type and namespace are already set above, so
                         // the selection file is read with the same element names as the input
                         // file.
-                        ReadDefaultSetToInstall(m_installFileSet);
+                        if (!ReadDefaultSetToInstall(m_installFileSet))
+                        {
+                            m_installSet = ImporterToInstall.DefaultSet;
+                        }
                     }
                     else
                     {
@@ -302,9 +310,9 @@ namespace ImporterInstaller
                     }
                     break;
             }
-            // Context and output path are mandatory. The selection has already been processed at
-            // this point, so a selection file is read even when this check fails.
-            if (context == null || outPath == null)
+            // Context, application folder and output file are mandatory. The selection has already
+            // been processed at this point, so a selection file is read even when this check fails.
+            if (context == null || outPath == null || m_outXMLFileName == null)
             {
                 return false;
             }
@@ -368,9 +376,8 @@ namespace ImporterInstaller
                         }
                         if (ci.IsValid)
                         {
-                            // Dictionary.Add throws on a repeated Clsid. The catch below then
-                            // returns false, keeping only the entries added before the duplicate.
-                            m_installSetFromFile.Add(ci.Clsid, true);                          
+                            // A repeated Clsid is kept once.
+                            m_installSetFromFile[ci.Clsid] = true;
                         }
                     }
                 }
@@ -539,7 +546,10 @@ namespace ImporterInstaller
         }
         bool InstallImporterWithoutUI()
         {
-            int howMany = m_componentsInfo.Count;
+            // As in the UI path, the total is the number of components chosen.
+            int howMany = m_componentsInfo.Count(ci => m_installSet == ImporterToInstall.All
+                || (m_installSet == ImporterToInstall.DefaultSet && ci.InstallCheck)
+                || (m_installSet == ImporterToInstall.FromFileSet && m_installSetFromFile.ContainsKey(ci.Clsid)));
             int seqNo = 0;
             string componentPluralName = m_inputComponentXMLNodeName + "s";
             XElement t = new XElement(m_componentInfoNS + componentPluralName,
@@ -573,7 +583,7 @@ namespace ImporterInstaller
                     e.Add(elU);
                     string installParm = null;
                     // Same placeholders as in the UI path: {0} context, {1} folder, {2} sequence
-                    // number, {3} the value of howMany.
+                    // number, {3} the number chosen.
                     installParm = String.Format(ci.InstallParameters,
                         m_ApplicationContext, m_ApplicationFolder, seqNo, howMany);
                     XElement elA = new XElement(m_componentInfoNS + "arguments");

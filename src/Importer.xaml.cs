@@ -1,6 +1,7 @@
 namespace ImporterInstaller
 {
     using System.Diagnostics;
+    using System.Globalization;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Documents;
@@ -112,7 +113,7 @@ namespace ImporterInstaller
                 return null;
             }
 
-            return m_ImporterInfo.Build.ToString();
+            return m_ImporterInfo.Build.ToString(CultureInfo.InvariantCulture);
         }
 
         public string GetSelectedInstallName()
