@@ -69,10 +69,10 @@ namespace ImporterInstaller
             // The header image is chosen by component type, for example "importer.jpg" or
             // "addin.jpg" next to the executable. It is shown only if that file exists.
             string jpgName = m_inputComponentXMLNodeName + ".jpg";
-            string jspImage = System.IO.Path.Combine(directory, jpgName);
-            if (File.Exists(jspImage))
+            string imagePath = System.IO.Path.Combine(directory, jpgName);
+            if (File.Exists(imagePath))
             {
-                Uri uri = new Uri(jspImage, UriKind.Absolute);
+                Uri uri = new Uri(imagePath, UriKind.Absolute);
                 m_Image.Source = new BitmapImage(uri);
             }
             //first open and gather information
@@ -144,8 +144,8 @@ namespace ImporterInstaller
             string select = "default";
             int index = 0;
             string context = null;
-            string outPath = null;
-            string importerInfo = null;
+            string applicationFolder = null;
+            string inputPath = null;
             string componentType = "importer";
             // Each recognised option consumes itself and the next token as its value. An unknown
             // token is skipped one at a time, so stray values are ignored.
@@ -166,13 +166,13 @@ namespace ImporterInstaller
                 else if (inOption == "-in")
                 {
                     index++;
-                    importerInfo = arguments[index];
+                    inputPath = arguments[index];
                     index++;
                 }
                 else if (inOption == "-inputxml")
                 {
                     index++;
-                    importerInfo = arguments[index];
+                    inputPath = arguments[index];
                     index++;
                 }
                 else if (inOption == "-type")
@@ -202,7 +202,7 @@ namespace ImporterInstaller
                 else if (inOption == "-path")
                 {
                     index++;
-                    outPath = arguments[index];
+                    applicationFolder = arguments[index];
                     index++;
                 }
                 else if (inOption == "-ui")
@@ -312,12 +312,12 @@ namespace ImporterInstaller
             }
             // Context, application folder and output file are mandatory. The selection has already
             // been processed at this point, so a selection file is read even when this check fails.
-            if (context == null || outPath == null || m_outXMLFileName == null)
+            if (context == null || applicationFolder == null || m_outXMLFileName == null)
             {
                 return false;
             }
             this.m_ApplicationContext = context;
-            this.m_ApplicationFolder = outPath;
+            this.m_ApplicationFolder = applicationFolder;
             // Trailing backslashes are stripped so the folder can be put into the install
             // arguments consistently, for example "C:\App\\" becomes "C:\App". An empty path stays
             // empty.
@@ -325,7 +325,7 @@ namespace ImporterInstaller
             {
                 this.m_ApplicationFolder = this.m_ApplicationFolder.Remove(this.m_ApplicationFolder.Length - 1, 1);
             }
-            if (importerInfo == null)
+            if (inputPath == null)
             {
                 MessageBox.Show(String.Format(
                     "Missing -input argument{0}The application cannot continue.", Environment.NewLine),
@@ -333,7 +333,7 @@ namespace ImporterInstaller
                 IsDataReady = false;
                 return false;
             }
-            m_inputXML = System.IO.Path.Combine(importerInfo);
+            m_inputXML = System.IO.Path.Combine(inputPath);
             if(!File.Exists(m_inputXML))
             {
                 MessageBox.Show(String.Format(
@@ -351,12 +351,12 @@ namespace ImporterInstaller
             return true;
         }
 
-        private bool ReadDefaultSetToInstall(string m_installFileSet)
+        private bool ReadDefaultSetToInstall(string installFileSetPath)
         {
             string componentPluralName = m_inputComponentXMLNodeName + "s";
             try
             {
-                XDocument xDoc = XDocument.Load(m_installFileSet);
+                XDocument xDoc = XDocument.Load(installFileSetPath);
                 // The root element must be the plural element name in the component namespace.
                 // Otherwise nothing is taken from the file, yet the method still reports success.
                 XElement topElement = xDoc.Element(m_componentInfoNS + componentPluralName);
@@ -627,7 +627,7 @@ namespace ImporterInstaller
         /// change stops those handlers from pushing the new state onto every row, so only the All
         /// box itself changes.
         /// </summary>
-        internal  void AddToEventRoute(object sender, RoutedEventArgs e)
+        internal  void ImporterUnselected(object sender, RoutedEventArgs e)
         {
             m_uncheckonUserEvent = false;
             m_installAllBox.IsChecked = false;

@@ -168,7 +168,7 @@ namespace ImporterInstaller
         {
             if (m_uncheckonUserEvent)
             {
-                m_mainWindowPointer.AddToEventRoute(sender, e);
+                m_mainWindowPointer.ImporterUnselected(sender, e);
             }
 
             m_uncheckonUserEvent = true;

@@ -25,16 +25,16 @@ namespace ImporterInstaller
         /// <summary>
         /// Handle the differences in the actual xml format.
         /// </summary>
-        protected override bool ParseFromXML(XElement importerNode, bool verbose = false)
+        protected override bool ParseFromXML(XElement pluginNode, bool verbose = false)
         {
-            if (!base.ParseFromXML(importerNode, verbose))
+            if (!base.ParseFromXML(pluginNode, verbose))
             {
                 return false;
             }
 
-            XElement importerName = importerNode.Element(m_ns + "friendlyName");
+            XElement friendlyName = pluginNode.Element(m_ns + "friendlyName");
 
-            XElement pluginName = importerNode.Element(m_ns + "name");
+            XElement pluginName = pluginNode.Element(m_ns + "name");
             if (pluginName == null)
             {
                 m_lastError = string.Format("Error: missing name attribute.");
@@ -43,10 +43,10 @@ namespace ImporterInstaller
 
             m_name = pluginName.Value;
             // The friendlyName element is optional and falls back to the name.
-            m_niceName = importerName != null ? importerName.Value : m_name;
+            m_niceName = friendlyName != null ? friendlyName.Value : m_name;
 
             // The company element is optional; Company stays empty when it is absent.
-            XElement companyElement = importerNode.Element(m_ns + "company");
+            XElement companyElement = pluginNode.Element(m_ns + "company");
             if (companyElement != null)
             {
                 m_companyName = companyElement.Value;
