@@ -113,8 +113,6 @@ namespace ImporterInstaller
 
         protected bool m_verbose;
 
-        // Fields	
-
         protected int m_id = -1;
 
         protected Guid m_clsid = Guid.Empty;
@@ -293,14 +291,14 @@ namespace ImporterInstaller
             }
 
             // Parse the description - may not be given.
-            System.Xml.Linq.XElement description = componentNode.Element(m_ns + "description");
+            XElement description = componentNode.Element(m_ns + "description");
             if (description != null)
             {
                 m_description = description.Value;
             }
 
             // Parse the download - may not be given.
-            System.Xml.Linq.XElement downloadurl = componentNode.Element(m_ns + "download");
+            XElement downloadurl = componentNode.Element(m_ns + "download");
             if (downloadurl != null)
             {
                 // A malformed URL is treated as absent rather than failing the entry, which stays
@@ -318,7 +316,7 @@ namespace ImporterInstaller
             // Also can be null if exception was above.
             if (m_installUrl != null)
             {
-                m_installExe = m_installUrl.Segments.Last<string>();
+                m_installExe = m_installUrl.Segments.Last();
             }
 
             return true;

@@ -75,13 +75,8 @@ namespace ImporterInstaller
         /// </summary>
         public override object GetCurrentValue(object defaultOriginValue, object defaultDestinationValue, AnimationClock animationClock)
         {
-            double fromVal, toVal;
-
-            GridLength fromValue = (GridLength)GetValue(FromProperty);
-            fromVal = fromValue.Value;
-
-            GridLength toValue = (GridLength)GetValue(ToProperty);
-            toVal = toValue.Value;
+            double fromVal = From.Value;
+            double toVal = To.Value;
 
             // When shrinking, the complement of the eased progress is used so the row still starts
             // at From and ends at To.

@@ -189,9 +189,8 @@ namespace ImporterInstaller
                 }
                 else if (inOption == "-namespace")
                 {
-                    index++;
-                    string our_namespace = arguments[index];
-                    index++;
+                    // The namespace value is skipped.
+                    index += 2;
                 }
                 else if (inOption == "-context")
                 {
@@ -522,11 +521,10 @@ namespace ImporterInstaller
                     XElement elU =  new XElement(m_componentInfoNS + "url");
                     elU.SetValue(i.GetImporterDownloadURL());
                     e.Add(elU);
-                    string installParm = null;
                     // The install parameter template takes {0} application context, {1}
                     // application folder without a trailing backslash, {2} this entry's 1-based
                     // sequence number, and {3} the total.
-                    installParm = String.Format(i.InsallParams,
+                    string installParm = String.Format(i.InsallParams,
                         m_ApplicationContext, m_ApplicationFolder, seqNo.ToString(), howMany.ToString());
                     XElement elA = new XElement(m_componentInfoNS + "arguments");
                     elA.SetValue(installParm);
@@ -581,10 +579,9 @@ namespace ImporterInstaller
                     XElement elU = new XElement(m_componentInfoNS + "url");
                     elU.SetValue(ci.InstallDownloadUrl);
                     e.Add(elU);
-                    string installParm = null;
                     // Same placeholders as in the UI path: {0} context, {1} folder, {2} sequence
                     // number, {3} the number chosen.
-                    installParm = String.Format(ci.InstallParameters,
+                    string installParm = String.Format(ci.InstallParameters,
                         m_ApplicationContext, m_ApplicationFolder, seqNo, howMany);
                     XElement elA = new XElement(m_componentInfoNS + "arguments");
                     elA.SetValue(installParm);
