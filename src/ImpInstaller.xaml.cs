@@ -448,6 +448,27 @@ namespace ImporterInstaller
 			}
 			return true;
 		}
+        /// <summary>
+        /// Whether -select chooses a component: DefaultSet uses the component's own flag, All
+        /// chooses every one, and FromFileSet those whose Clsid appeared in the selection file.
+        /// </summary>
+        bool IsInInstallSet(ComponentInfo ci)
+        {
+            bool installCK = false;
+            switch (m_installSet)
+            {
+                case ImporterToInstall.DefaultSet:
+                    installCK = ci.InstallCheck;
+                    break;
+                case ImporterToInstall.All:
+                    installCK = true;
+                    break;
+                case ImporterToInstall.FromFileSet:
+                    installCK = m_installSetFromFile.ContainsKey(ci.Clsid);
+                    break;
+            }
+            return installCK;
+        }
         bool InitializeUI()
         {
             if(m_verbose)
@@ -459,22 +480,7 @@ namespace ImporterInstaller
                 Importer importer = new Importer(ci,this);
                 if (importer != null)
                 {
-                    bool installCK = false;
-                    switch (m_installSet)
-                    {
-                        // Initial check state per row: DefaultSet uses the component's own flag,
-                        // All checks every row, and FromFileSet checks rows whose Clsid appeared
-                        // in the selection file.
-                        case ImporterToInstall.DefaultSet:
-                            installCK = ci.InstallCheck;
-                            break;
-                        case ImporterToInstall.All:
-                            installCK = true;
-                            break;
-                        case ImporterToInstall.FromFileSet:
-                             installCK = m_installSetFromFile.ContainsKey(ci.Clsid);
-                            break;
-                    }
+                    bool installCK = IsInInstallSet(ci);
                     m_importerContainer.Children.Add(importer);
                     // The row is added to the container before its state is set, so that any
                     // notification it sends to this window already finds it among the children.
@@ -545,29 +551,14 @@ namespace ImporterInstaller
         bool InstallImporterWithoutUI()
         {
             // As in the UI path, the total is the number of components chosen.
-            int howMany = m_componentsInfo.Count(ci => m_installSet == ImporterToInstall.All
-                || (m_installSet == ImporterToInstall.DefaultSet && ci.InstallCheck)
-                || (m_installSet == ImporterToInstall.FromFileSet && m_installSetFromFile.ContainsKey(ci.Clsid)));
+            int howMany = m_componentsInfo.Count(IsInInstallSet);
             int seqNo = 0;
             string componentPluralName = m_inputComponentXMLNodeName + "s";
             XElement t = new XElement(m_componentInfoNS + componentPluralName,
                 new XAttribute(XNamespace.Xmlns + "ai", m_componentInfoNS));
             foreach (ComponentInfo ci in m_componentsInfo)
             {
-                bool installCK = false;
-                switch (m_installSet)
-                {
-                    case ImporterToInstall.DefaultSet:
-                        installCK = ci.InstallCheck;
-                        break;
-                    case ImporterToInstall.All:
-                        installCK = true;
-                        break;
-                    case ImporterToInstall.FromFileSet:
-                        installCK = m_installSetFromFile.ContainsKey(ci.Clsid);
-                        break;
-                }
-                if (installCK)
+                if (IsInInstallSet(ci))
                 {
                     seqNo++;
                     XElement e = new XElement(m_componentInfoNS + m_inputComponentXMLNodeName);
